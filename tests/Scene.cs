@@ -1,0 +1,95 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// Builds a level as its scene would: the objects that the scripts look up by tag, then what a test adds.
+static class Scene
+{
+	public static GameObject player;
+	public static Camera camera;
+	public static GameObject manager;
+	public static GameObject joystick;
+
+	// An empty scene with no save, no keys and no level hook.
+	public static void New ()
+	{
+		Host.Clear ();
+		Host.LoadScene = null;
+		PlayerPrefs.DeleteAll ();
+		Array.Clear (Inventory.keys, 0, Inventory.keys.Length);
+	}
+
+	public static GameObject Add (string name, string tag = "Untagged", float z = 0)
+	{
+		GameObject go = new GameObject (name);
+		go.tag = tag;
+		go.transform.position = new Vector3 (0, 0.9070835f, z);
+		return go;
+	}
+
+	public static T Add<T> (string name, string tag = "Untagged", float z = 0) where T : Component, new()
+	{
+		return Add (name, tag, z).AddComponent<T> ();
+	}
+
+	// The player at the origin, its camera at head height looking along z.
+	public static GameObject Player ()
+	{
+		player = new GameObject ("Player");
+		player.tag = "Player";
+		player.AddComponent<AudioSource> ();
+		camera = Add<Camera> ("Main Camera", "MainCamera");
+		camera.transform.parent = player.transform;
+		return player;
+	}
+
+	// The manager with its inventory and fader, the joystick and the message text.
+	public static void Manager ()
+	{
+		manager = new GameObject ("manager");
+		manager.tag = "manager";
+		manager.AddComponent<Inventory> ();
+		manager.AddComponent<ScreenEffect> ();
+		manager.AddComponent<AudioSource> ();
+		joystick = new GameObject ("joystick");
+		joystick.tag = "joy";
+		new GameObject ("message").AddComponent<Text> ().gameObject.AddComponent<ShowMsg> ();
+	}
+
+	// Player and manager, then one frame so that every script has started.
+	public static void Build (Action build = null)
+	{
+		Player ();
+		Manager ();
+		if (build != null)
+			build ();
+		Host.Frame ();
+	}
+
+	// Aims the camera at the object, runs a frame and clicks it, as Unity would.
+	public static void Click (GameObject target)
+	{
+		camera.transform.LookAt (target.transform.position);
+		Host.Frame ();
+		target.SendMessage ("OnMouseDown");
+	}
+
+	public static ScreenEffect Fader { get { return manager.GetComponent<ScreenEffect> (); } }
+
+	public static string Message { get { return ShowMsg.textmsg.text; } }
+
+	public static int Pref (string key)
+	{
+		return PlayerPrefs.GetInt (key);
+	}
+
+	// Loads the level at the end of a frame, as Application.LoadLevel does.
+	public static string Load (string level)
+	{
+		Application.LoadLevel (level);
+		Host.Frame ();
+		return Application.loadedLevelName;
+	}
+}
