@@ -68,17 +68,29 @@ static class Scene
 		Host.Frame ();
 	}
 
-	// Aims the camera at the object, runs a frame and clicks it, as Unity would.
-	public static void Click (GameObject target)
+	// Aims the camera at the object and runs a frame.
+	public static void Aim (GameObject target)
 	{
 		camera.transform.LookAt (target.transform.position);
 		Host.Frame ();
+	}
+
+	// Aims at the object and clicks it, as Unity would.
+	public static void Click (GameObject target)
+	{
+		Aim (target);
 		target.SendMessage ("OnMouseDown");
 	}
 
 	public static ScreenEffect Fader { get { return manager.GetComponent<ScreenEffect> (); } }
 
 	public static string Message { get { return ShowMsg.textmsg.text; } }
+
+	// The same rotation, within a degree or so.
+	public static bool Near (Quaternion a, Quaternion b)
+	{
+		return Math.Abs (a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w) > 0.9999f;
+	}
 
 	public static int Pref (string key)
 	{
