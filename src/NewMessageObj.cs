@@ -195,6 +195,15 @@ public class NewMessageObj : MonoBehaviour {
 				player.audio.PlayOneShot(keysound);
 				Destroy(this.gameObject);
 			}
+			if (this.gameObject.tag == "trophies") {
+				// Stored as trop_ and the object's name, which the hall of fame reads.
+				PlayerPrefs.SetInt("trop_" + this.gameObject.name, 1);
+				PlayerPrefs.Save();
+				ShowMsg.textmsg.text = "trophy found";
+				ShowMsg.timer = 0;
+				ShowMsg.showtime = 3;
+				Destroy(this.gameObject);
+			}
 			
 			
 			if (this.gameObject.name == "door_zavod") {
@@ -267,6 +276,9 @@ public class NewMessageObj : MonoBehaviour {
 				Destroy(key2);
 			}
 			int lastsave = PlayerPrefs.GetInt("lastsave");
+			if (this.gameObject.tag == "trophies" && PlayerPrefs.GetInt("trop_" + this.gameObject.name) == 1) {
+				Destroy(this.gameObject);
+			}
 	}
 	
 	// Update is called once per frame

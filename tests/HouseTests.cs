@@ -5,33 +5,16 @@ using Xunit;
 
 public class HouseTests
 {
-	static NewInteractive look;
-	static Interactive oldlook;
+	static NewInteractive look { get { return Scene.player.GetComponent<NewInteractive> (); } }
 
-	// The player with both kinds of aim, as the house and the world have them.
-	static void Aim ()
-	{
-		look = Scene.player.AddComponent<NewInteractive> ();
-		look.camera = Scene.camera;
-		oldlook = Scene.player.AddComponent<Interactive> ();
-		oldlook.camera = Scene.camera;
-	}
-
-	static T Thing<T> (string name, string tag, float z) where T : Component, new()
-	{
-		T thing = Scene.Add<T> (name, tag, z);
-		thing.gameObject.AddComponent<Collider> ();
-		thing.gameObject.AddComponent<AudioSource> ();
-		return thing;
-	}
+	static Interactive oldlook { get { return Scene.player.GetComponent<Interactive> (); } }
 
 	[Fact]
 	public void AimFindsTaggedObjectsWithinReach ()
 	{
 		Scene.New ();
 		Scene.Player ();
-		Aim ();
-		GameObject box = Thing<Animation> ("box", "InterOBJ", 1.5f).gameObject;
+		GameObject box = Scene.Thing<Animation> ("box", "InterOBJ").gameObject;
 		Host.Frame ();
 		Assert.True (look.ObjectLook == box && look.rukaactive);
 		Assert.True (oldlook.ObjectLook == null);
@@ -79,11 +62,10 @@ public class HouseTests
 		Key key = null;
 		Scene.New ();
 		Scene.Build (() => {
-			Aim ();
-			door = Thing<Door> ("door", "door", 1.5f);
+			door = Scene.Thing<Door> ("door", "door", 0);
 			door.index = 2;
 			door.doorclose = new AudioClip ();
-			key = Thing<Key> ("key", "key", -1.5f);
+			key = Scene.Thing<Key> ("key", "key", 5);
 			key.index = 2;
 			key.pickup = new AudioClip ();
 		});
@@ -97,13 +79,12 @@ public class HouseTests
 		NewKey key = null;
 		Scene.New ();
 		Scene.Build (() => {
-			Aim ();
-			door = Thing<DoorNew> ("door", "door", 1.5f);
+			door = Scene.Thing<DoorNew> ("door", "door", 0);
 			door.index = 2;
 			door.newdoor = true;
 			door.doorOpenAngle = 120;
 			door.doorclose = new AudioClip ();
-			key = Thing<NewKey> ("key", "key", -1.5f);
+			key = Scene.Thing<NewKey> ("key", "key", 5);
 			key.index = 2;
 			key.pickup = new AudioClip ();
 		});
@@ -119,14 +100,14 @@ public class HouseTests
 		Scene.New ();
 		PlayerPrefs.SetInt ("lastsave", 3);
 		Scene.Build (() => {
-			door = Thing<Door> ("door", "door", 1.5f);
-			saved = Thing<Door> ("saved", "door", 3);
+			door = Scene.Thing<Door> ("door", "door", 0);
+			saved = Scene.Thing<Door> ("saved", "door", 1);
 			saved.savedoor = true;
-			olddoor = Thing<DoorNew> ("olddoor", "door", 5);
-			newdoor = Thing<DoorNew> ("newdoor", "door", 7);
+			olddoor = Scene.Thing<DoorNew> ("olddoor", "door", 2);
+			newdoor = Scene.Thing<DoorNew> ("newdoor", "door", 3);
 			newdoor.newdoor = true;
-			key = Thing<Key> ("key", "key", 9);
-			savedkey = Thing<Key> ("savedkey", "key", 11);
+			key = Scene.Thing<Key> ("key", "key", 4);
+			savedkey = Scene.Thing<Key> ("savedkey", "key", 6);
 			savedkey.savekey = true;
 		});
 		Assert.True (door.open && door.tag == "blocked");
@@ -160,12 +141,11 @@ public class HouseTests
 		Door door = null;
 		Scene.New ();
 		Scene.Build (() => {
-			Aim ();
-			drawer = Thing<IntObj> ("drawer", "yashik_yashik", 1.5f);
-			slide = Thing<IntObj> ("slide", "yashik_new", -1.5f);
-			cupboard = Thing<IntObj> ("cupboard", "yashik_door", 3);
+			drawer = Scene.Thing<IntObj> ("drawer", "yashik_yashik", 0);
+			slide = Scene.Thing<IntObj> ("slide", "yashik_new", 5);
+			cupboard = Scene.Thing<IntObj> ("cupboard", "yashik_door", 1);
 			cupboard.gameObject.AddComponent<OnMouse> ();
-			door = Thing<Door> ("door", "door", 5);
+			door = Scene.Thing<Door> ("door", "door", 2);
 			door.gameObject.AddComponent<OnMouse> ();
 		});
 		Scene.Click (drawer.gameObject);
@@ -197,11 +177,10 @@ public class HouseTests
 		GameObject viewer = null;
 		Scene.New ();
 		Scene.Build (() => {
-			Aim ();
 			viewer = new GameObject ("ImageObj");
-			paper = Thing<Paper> ("note", "paper", 1.5f);
+			paper = Scene.Thing<Paper> ("note", "paper", 0);
 			paper.papclip = new AudioClip ();
-			papernew = Thing<PaperNew> ("newnote", "paper", -1.5f);
+			papernew = Scene.Thing<PaperNew> ("newnote", "paper", 5);
 			papernew.papersound = new AudioClip ();
 			foreach (dynamic note in new object[] { paper, papernew }) {
 				note.ImageObj = viewer;

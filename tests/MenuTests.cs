@@ -6,43 +6,9 @@ using Xunit;
 
 public class MenuTests
 {
-	MainMenu menu;
-	HallOfFame hall;
-
-	static GameObject Hidden (string name)
-	{
-		GameObject go = new GameObject (name);
-		go.SetActive (false);
-		return go;
-	}
-
-	// The menu's levels as their scenes hold them.
-	void Levels (string level)
-	{
-		if (level == "MainMenu") {
-			menu = new GameObject ("MainMenu").AddComponent<MainMenu> ();
-			menu.panel = new GameObject ("panel");
-			menu.main = new GameObject ("main");
-			menu.contobj = new GameObject ("Continue").AddComponent<Button> ();
-		}
-		if (level == "Loading")
-			new GameObject ("Loading").AddComponent<GameLoading> ();
-		if (level == "Loading_Hall")
-			new GameObject ("Loading_Hall").AddComponent<HallLoading> ();
-		if (level == "GameOver")
-			new GameObject ("GameOver").AddComponent<GameOver> ();
-		if (level == "halloffame") {
-			hall = new GameObject ("halloffame").AddComponent<HallOfFame> ();
-			hall.hammer = Hidden ("hammer");
-			hall.hammer_text = Hidden ("hammer_text");
-			hall.cap = Hidden ("cap");
-			hall.cap_text = Hidden ("cap_text");
-		}
-	}
-
 	void Menu ()
 	{
-		Host.LoadScene = Levels;
+		Host.LoadScene = Scene.Levels;
 		Scene.Load ("MainMenu");
 		Host.Frame ();
 	}
@@ -54,14 +20,14 @@ public class MenuTests
 		PlayerPrefs.SetInt ("trop_hammer", 1);
 		PlayerPrefs.SetInt ("lastsave", 6);
 		Menu ();
-		menu.NewGame ();
-		Assert.True (menu.panel.activeSelf);
-		Assert.False (menu.main.activeSelf);
-		menu.NoPanel ();
-		Assert.False (menu.panel.activeSelf);
-		Assert.True (menu.main.activeSelf);
-		menu.NewGame ();
-		menu.YesPanel ();
+		Scene.menu.NewGame ();
+		Assert.True (Scene.menu.panel.activeSelf);
+		Assert.False (Scene.menu.main.activeSelf);
+		Scene.menu.NoPanel ();
+		Assert.False (Scene.menu.panel.activeSelf);
+		Assert.True (Scene.menu.main.activeSelf);
+		Scene.menu.NewGame ();
+		Scene.menu.YesPanel ();
 		Assert.Equal (0, Scene.Pref ("trop_hammer"));
 		Assert.Equal (1, Scene.Pref ("lastsave"));
 		Assert.Equal (1, Scene.Pref ("cutscene"));
@@ -77,14 +43,14 @@ public class MenuTests
 	{
 		Scene.New ();
 		Menu ();
-		Assert.False (menu.contobj.interactable);
-		menu.Continue ();
+		Assert.False (Scene.menu.contobj.interactable);
+		Scene.menu.Continue ();
 		Host.Frame ();
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
 		PlayerPrefs.SetInt ("lastsave", 5);
 		Menu ();
-		Assert.True (menu.contobj.interactable);
-		menu.Continue ();
+		Assert.True (Scene.menu.contobj.interactable);
+		Scene.menu.Continue ();
 		Host.Frame ();
 		Host.Frame ();
 		Assert.Equal ("Zavod", Application.loadedLevelName);
@@ -95,7 +61,7 @@ public class MenuTests
 	{
 		string[] levels = { "World", "LeatherHouse", "LeatherHouse", "World", "Zavod", "World", "Mine", "World" };
 		Scene.New ();
-		Host.LoadScene = Levels;
+		Host.LoadScene = Scene.Levels;
 		for (int save = 0; save <= 8; save++) {
 			PlayerPrefs.SetInt ("lastsave", save);
 			Scene.Load ("Loading");
@@ -110,16 +76,16 @@ public class MenuTests
 		Scene.New ();
 		PlayerPrefs.SetInt ("trop_hammer", 1);
 		Menu ();
-		menu.HallOfFame ();
+		Scene.menu.HallOfFame ();
 		Assert.Equal (1, Scene.Pref ("loadfame"));
 		Host.Frame ();
 		Assert.Equal ("Loading_Hall", Application.loadedLevelName);
 		Host.Frame ();
 		Host.Frame ();
 		Assert.Equal ("halloffame", Application.loadedLevelName);
-		Assert.True (hall.hammer.activeSelf && hall.hammer_text.activeSelf);
-		Assert.False (hall.cap.activeSelf || hall.cap_text.activeSelf);
-		hall.BackToMenu ();
+		Assert.True (Scene.hall.hammer.activeSelf && Scene.hall.hammer_text.activeSelf);
+		Assert.False (Scene.hall.cap.activeSelf || Scene.hall.cap_text.activeSelf);
+		Scene.hall.BackToMenu ();
 		Assert.Equal (2, Scene.Pref ("loadfame"));
 		Host.Frame ();
 		Host.Frame ();
@@ -134,9 +100,9 @@ public class MenuTests
 		TextWriter console = Console.Out;
 		StringWriter printed = new StringWriter ();
 		Console.SetOut (printed);
-		menu.URLFacebook ();
-		menu.URLTwitter ();
-		menu.URLVk ();
+		Scene.menu.URLFacebook ();
+		Scene.menu.URLTwitter ();
+		Scene.menu.URLVk ();
 		Console.SetOut (console);
 		string[] urls = printed.ToString ().Split (new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
 		Assert.Equal (new[] { "https://www.facebook.com/examplestudio", "https://twitter.com/examplestudio", "http://vk.com/examplestudio" }, urls);
@@ -146,7 +112,7 @@ public class MenuTests
 	public void GameOverReturnsToTheMenuAfterTwoSeconds ()
 	{
 		Scene.New ();
-		Host.LoadScene = Levels;
+		Host.LoadScene = Scene.Levels;
 		Scene.Load ("GameOver");
 		Host.Run (1.9f);
 		Assert.Equal ("GameOver", Application.loadedLevelName);

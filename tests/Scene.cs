@@ -11,6 +11,8 @@ static class Scene
 	public static Camera camera;
 	public static GameObject manager;
 	public static GameObject joystick;
+	public static MainMenu menu;
+	public static HallOfFame hall;
 
 	// An empty scene with no save, no keys and no level hook.
 	public static void New ()
@@ -21,17 +23,29 @@ static class Scene
 		Array.Clear (Inventory.keys, 0, Inventory.keys.Length);
 	}
 
-	public static GameObject Add (string name, string tag = "Untagged", float z = 0)
+	// An object at head height 1.5 in front of the player, turned by slot times 36 degrees,
+	// so that each slot can be aimed at alone.
+	public static GameObject Add (string name, string tag = "Untagged", int slot = 0)
 	{
 		GameObject go = new GameObject (name);
 		go.tag = tag;
-		go.transform.position = new Vector3 (0, 0.9070835f, z);
+		go.transform.position = Quaternion.Euler (0, slot * 36, 0) * new Vector3 (0, 0.9070835f, 1.5f);
 		return go;
 	}
 
-	public static T Add<T> (string name, string tag = "Untagged", float z = 0) where T : Component, new()
+	public static T Add<T> (string name, string tag = "Untagged", int slot = 0) where T : Component, new()
 	{
-		return Add (name, tag, z).AddComponent<T> ();
+		return Add (name, tag, slot).AddComponent<T> ();
+	}
+
+	// A clickable object with its sound and animation.
+	public static T Thing<T> (string name, string tag, int slot = 0) where T : Component, new()
+	{
+		T thing = Add<T> (name, tag, slot);
+		thing.gameObject.AddComponent<Collider> ();
+		thing.gameObject.AddComponent<AudioSource> ();
+		thing.gameObject.AddComponent<Animation> ();
+		return thing;
 	}
 
 	// The player at the origin, its camera at head height looking along z.
@@ -42,6 +56,9 @@ static class Scene
 		player.AddComponent<AudioSource> ();
 		camera = Add<Camera> ("Main Camera", "MainCamera");
 		camera.transform.parent = player.transform;
+		camera.transform.localPosition = new Vector3 (0, 0.9070835f, 0);
+		player.AddComponent<NewInteractive> ().camera = camera;
+		player.AddComponent<Interactive> ().camera = camera;
 		return player;
 	}
 
@@ -95,6 +112,37 @@ static class Scene
 	public static int Pref (string key)
 	{
 		return PlayerPrefs.GetInt (key);
+	}
+
+	static GameObject Hidden (string name)
+	{
+		GameObject go = new GameObject (name);
+		go.SetActive (false);
+		return go;
+	}
+
+	// The menu's levels as their scenes hold them; any other level is empty.
+	public static void Levels (string level)
+	{
+		if (level == "MainMenu") {
+			menu = new GameObject ("MainMenu").AddComponent<MainMenu> ();
+			menu.panel = new GameObject ("panel");
+			menu.main = new GameObject ("main");
+			menu.contobj = new GameObject ("Continue").AddComponent<Button> ();
+		}
+		if (level == "Loading")
+			new GameObject ("Loading").AddComponent<GameLoading> ();
+		if (level == "Loading_Hall")
+			new GameObject ("Loading_Hall").AddComponent<HallLoading> ();
+		if (level == "GameOver")
+			new GameObject ("GameOver").AddComponent<GameOver> ();
+		if (level == "halloffame") {
+			hall = new GameObject ("halloffame").AddComponent<HallOfFame> ();
+			hall.hammer = Hidden ("hammer");
+			hall.hammer_text = Hidden ("hammer_text");
+			hall.cap = Hidden ("cap");
+			hall.cap_text = Hidden ("cap_text");
+		}
 	}
 
 	// Loads the level at the end of a frame, as Application.LoadLevel does.
