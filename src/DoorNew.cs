@@ -58,7 +58,8 @@ public class DoorNew : MonoBehaviour {
 		// Toggles the state and plays the sound. Update turns the door toward the new angle.
 		open = !open;
 		playernear = false;
-    	aus.Play();
+		// audio, not aus: SaveSystem.Awake calls this before Start has fetched aus.
+    	audio.Play();
 	}
 
 	// Update is called once per frame

@@ -72,7 +72,6 @@ public class Missions : MonoBehaviour
 				player = GameObject.FindGameObjectWithTag ("Player");
 				intscr = player.GetComponent<NewInteractive> ();
 				manager = GameObject.FindGameObjectWithTag ("manager");
-				crazy_bereg = GameObject.Find ("cgm");
 				generator = GameObject.Find ("generator");
 				phone = GameObject.Find ("phone");
 				balka = GameObject.Find ("balka");
@@ -96,6 +95,8 @@ public class Missions : MonoBehaviour
 		/// </summary>
 		void Awake ()
 		{
+				// Found before any Start, since the first Start's Offman hides it from Find.
+				crazy_bereg = GameObject.Find ("cgm");
 				CheckBalka ();      
 		}
 
