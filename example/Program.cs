@@ -4,9 +4,10 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
-	static MainMenu menu;
+	public static MainMenu menu;
+	public static HallOfFame hall;
 
 	static GameObject Add (string name, bool active = true)
 	{
@@ -16,7 +17,7 @@ static class Program
 	}
 
 	// Builds each level as its scene would.
-	static void Build (string level)
+	public static void Build (string level)
 	{
 		Console.WriteLine (level);
 		if (level == "MainMenu") {
@@ -31,7 +32,7 @@ static class Program
 		if (level == "Loading_Hall")
 			Add ("Loading_Hall").AddComponent<HallLoading> ();
 		if (level == "halloffame") {
-			HallOfFame hall = Add ("halloffame").AddComponent<HallOfFame> ();
+			hall = Add ("halloffame").AddComponent<HallOfFame> ();
 			hall.cap = Add ("cap", false);
 			hall.cap_text = Add ("cap_text", false);
 			hall.cigar = Add ("cigar", false);

@@ -31,6 +31,8 @@ public class EnemyCorn : MonoBehaviour {
 		// Spawns on a random "point"; at least one active point must exist, since Random.Range
 		// over an empty array gives no valid index.
 		gameObject.transform.position = allpoints[Random.Range(0, allpoints.Length)].transform.position;
+		// Update walks to closest from the first frame, before the first repeat.
+		FindClosestPlayer();
 
 
 	}

@@ -95,14 +95,13 @@ public class EnemyMine : MonoBehaviour {
 
 		nav.destination=patrolWayPoints[wayPointIndex].position;
 
-		if(wayPointIndex==patrolWayPoints.Length-1)
-		{
-			wayPointIndex = 0;
-		}
-
 		if(Vector3.Distance(patrolWayPoints[wayPointIndex].transform.position, gameObject.transform.position)<1f)
 		{
 			wayPointIndex++;
+		}
+		if(wayPointIndex==patrolWayPoints.Length)
+		{
+			wayPointIndex = 0;
 		}
 	}
 	void Update ()

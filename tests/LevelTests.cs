@@ -2,231 +2,216 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class LevelTests
 {
-	List<string> loads = new List<string> ();
+	List<string> loads = new List<string>();
 
-	static Inventory Inventory ()
+	static Inventory Inventory()
 	{
-		Inventory inventory = Scene.manager.GetComponent<Inventory> ();
-		inventory.gazolinetext = inventory.dynamitetext = inventory.score = new GameObject ("count").AddComponent<Text> ();
+		Inventory inventory = manager.GetComponent<Inventory>();
+		inventory.gazolinetext = inventory.dynamitetext = inventory.score = new GameObject("count").AddComponent<Text>();
 		return inventory;
 	}
 
-	static GameObject Hidden (string name)
+	static void At(float time)
 	{
-		GameObject go = new GameObject (name);
-		go.SetActive (false);
-		return go;
-	}
-
-	static void At (float time)
-	{
-		Host.Run (time + 0.05f - Time.time);
+		Host.Run(time + 0.05f - Time.time);
 	}
 
 	[Fact]
-	public void FuelRunsTheGenerator ()
+	public void FuelRunsTheGenerator()
 	{
 		Factory gazoline = null, generator = null;
 		Inventory inventory = null;
-		Scene.New ();
-		Scene.Build (() => {
-			inventory = Inventory ();
-			gazoline = Scene.Thing<Factory> ("gazoline", "gazoline", 0);
-			gazoline.pickgaz = new AudioClip ();
-			generator = Scene.Thing<Factory> ("generator", "generator", 1);
+		Build(() => {
+			inventory = Inventory();
+			gazoline = Thing<Factory>("gazoline", "gazoline", 0);
+			gazoline.pickgaz = new AudioClip();
+			generator = Thing<Factory>("generator", "generator", 1);
 		});
-		Scene.Click (generator.gameObject);
-		Assert.Equal ("need fuel", Scene.Message);
-		Scene.Click (gazoline.gameObject);
-		Assert.Equal ("1", inventory.gazolinetext.text);
-		Assert.Equal (gazoline.pickgaz, Scene.player.audio.lastPlayed);
-		Scene.Click (generator.gameObject);
-		Assert.True (gazoline == null && generator.tag == "blocked" && generator.audio.isPlaying);
-		Assert.True (inventory.gazoline == 0 && inventory.fingen == 1);
+		Click(generator);
+		Assert.Equal("need fuel", Message);
+		Click(gazoline);
+		Assert.Equal("1", inventory.gazolinetext.text);
+		Assert.Equal(gazoline.pickgaz, player.audio.lastPlayed);
+		Click(generator);
+		Assert.True(gazoline == null && generator.tag == "blocked" && generator.audio.isPlaying);
+		Assert.True(inventory.gazoline == 0 && inventory.fingen == 1);
 	}
 
 	[Fact]
-	public void PanelsAndButtonOpenTheDoor ()
+	public void PanelsAndButtonOpenTheDoor()
 	{
 		Factory[] panels = new Factory[4];
 		Inventory inventory = null;
-		Scene.New ();
-		Scene.Build (() => {
-			inventory = Inventory ();
+		Build(() => {
+			inventory = Inventory();
 			for (int i = 0; i < 4; i++) {
-				Factory panel = panels [i] = Scene.Thing<Factory> (i < 3 ? "r" + (i + 1) : "button", "controlpanel", i);
-				panel.noactive = new AnimationClip ();
-				panel.clipactive = new AnimationClip ();
-				panel.brockenclip = new AnimationClip ();
-				panel.controlp = new AudioClip ();
-				panel.door_up = Scene.Thing<Animation> ("door_up", "Untagged", 9).gameObject;
-				panel.pig_sound = Hidden ("pig_sound");
+				Factory panel = panels[i] = Thing<Factory>(i < 3 ? "r" + (i + 1) : "button", "controlpanel", i);
+				panel.noactive = new AnimationClip();
+				panel.clipactive = new AnimationClip();
+				panel.brockenclip = new AnimationClip();
+				panel.controlp = new AudioClip();
+				panel.door_up = Thing<Animation>("door_up", "Untagged", 9).gameObject;
+				panel.pig_sound = Hidden("pig_sound");
 			}
 		});
-		Factory button = panels [3];
-		Scene.Click (panels [0].gameObject);
-		Assert.True (panels [0].animation.clip == panels [0].noactive && panels [0].animation.isPlaying && panels [0].tag == "blocked");
-		Assert.Equal (panels [0].controlp, panels [0].audio.lastPlayed);
-		Scene.Click (button.gameObject);
-		Assert.True (button.animation.isPlaying && !button.door_up.animation.isPlaying);
-		panels [0].gameObject.SendMessage ("ShowDontWork");
-		Assert.Equal ("Does not work", Scene.Message);
-		panels [0].gameObject.SendMessage ("ShowNoEnergy");
-		Assert.Equal ("no voltage", Scene.Message);
-		panels [0].gameObject.SendMessage ("BackActive");
-		button.gameObject.SendMessage ("BackActive");
-		Assert.Equal ("controlpanel", panels [0].tag);
+		Factory button = panels[3];
+		Click(panels[0]);
+		Assert.True(panels[0].animation.clip == panels[0].noactive && panels[0].animation.isPlaying && panels[0].tag == "blocked");
+		Assert.Equal(panels[0].controlp, panels[0].audio.lastPlayed);
+		Click(button);
+		Assert.True(button.animation.isPlaying && !button.door_up.animation.isPlaying);
+		panels[0].gameObject.SendMessage("ShowDontWork");
+		Assert.Equal("Does not work", Message);
+		panels[0].gameObject.SendMessage("ShowNoEnergy");
+		Assert.Equal("no voltage", Message);
+		panels[0].gameObject.SendMessage("BackActive");
+		button.gameObject.SendMessage("BackActive");
+		Assert.Equal("controlpanel", panels[0].tag);
 		inventory.fingen = 3;
 		for (int i = 0; i < 3; i++)
-			Scene.Click (panels [i].gameObject);
-		Assert.Equal (panels [0].brockenclip, panels [0].animation.clip);
-		Assert.True (panels [1].animation.clip == panels [1].clipactive && panels [2].animation.clip == panels [2].clipactive && inventory.dooractivate);
-		panels [0].gameObject.SendMessage ("ShowDontWork");
-		Assert.Equal ("no voltage", Scene.Message);
-		Host.Run (1.9f);
-		Assert.False (panels [2].pig_sound.activeSelf);
-		Host.Run (0.2f);
-		Assert.True (panels [2].pig_sound.activeSelf);
-		Scene.Click (button.gameObject);
-		Assert.True (button.door_up.animation.isPlaying && button.door_up.audio.isPlaying && !button.collider.enabled);
+			Click(panels[i]);
+		Assert.Equal(panels[0].brockenclip, panels[0].animation.clip);
+		Assert.True(panels[1].animation.clip == panels[1].clipactive && panels[2].animation.clip == panels[2].clipactive && inventory.dooractivate);
+		panels[0].gameObject.SendMessage("ShowDontWork");
+		Assert.Equal("no voltage", Message);
+		Host.Run(1.9f);
+		Assert.False(panels[2].pig_sound.activeSelf);
+		Host.Run(0.2f);
+		Assert.True(panels[2].pig_sound.activeSelf);
+		Click(button);
+		Assert.True(button.door_up.animation.isPlaying && button.door_up.audio.isPlaying && !button.collider.enabled);
 	}
 
 	[Fact]
-	public void WheelsAndDynamiteInTheMine ()
+	public void WheelsAndDynamiteInTheMine()
 	{
 		CollectWheels wheel = null, dynamite = null, door = null;
 		Inventory inventory = null;
-		Scene.New ();
-		Scene.Build (() => {
-			inventory = Inventory ();
-			wheel = Scene.Thing<CollectWheels> ("wheel", "wheel", 0);
-			wheel.pickwheel = new AudioClip ();
-			dynamite = Scene.Thing<CollectWheels> ("dynamite", "dynamite", 1);
-			door = Scene.Thing<CollectWheels> ("MineDoor", "InterOBJ", 2);
-			door.demobomb = new GameObject ("demobomb");
-			door.realbomb = Hidden ("realbomb");
-			door.exppart = Hidden ("exppart");
-			door.ticktak = new AudioClip ();
-			door.expl = new AudioClip ();
+		Build(() => {
+			inventory = Inventory();
+			wheel = Thing<CollectWheels>("wheel", "wheel", 0);
+			wheel.pickwheel = new AudioClip();
+			dynamite = Thing<CollectWheels>("dynamite", "dynamite", 1);
+			door = Thing<CollectWheels>("MineDoor", "InterOBJ", 2);
+			door.demobomb = new GameObject("demobomb");
+			door.realbomb = Hidden("realbomb");
+			door.exppart = Hidden("exppart");
+			door.ticktak = new AudioClip();
+			door.expl = new AudioClip();
 		});
-		Scene.Click (door.gameObject);
-		Assert.Equal ("locked", Scene.Message);
-		Scene.Click (wheel.gameObject);
-		Assert.Equal (wheel.pickwheel, Scene.player.audio.lastPlayed);
-		Assert.Equal ("1 / 4", inventory.score.text);
-		Scene.Click (dynamite.gameObject);
-		Assert.True (wheel == null && inventory.dynamite == 1);
-		Scene.Click (door.gameObject);
-		Assert.True (dynamite == null && inventory.dynamite == 0 && door.tag == "blocked");
-		Assert.True (door.realbomb.activeSelf && !door.demobomb.activeSelf && door.audio.lastPlayed == door.ticktak);
-		Host.Run (2.1f);
-		Assert.True (door.exppart.activeSelf && !door.realbomb.activeSelf && door.audio.lastPlayed == door.expl);
-		Assert.True (door.animation.isPlaying && !door.collider.enabled);
+		Click(door);
+		Assert.Equal("locked", Message);
+		Click(wheel);
+		Assert.Equal(wheel.pickwheel, player.audio.lastPlayed);
+		Assert.Equal("1 / 4", inventory.score.text);
+		Click(dynamite);
+		Assert.True(wheel == null && inventory.dynamite == 1);
+		Click(door);
+		Assert.True(dynamite == null && inventory.dynamite == 0 && door.tag == "blocked");
+		Assert.True(door.realbomb.activeSelf && !door.demobomb.activeSelf && door.audio.lastPlayed == door.ticktak);
+		Host.Run(2.1f);
+		Assert.True(door.exppart.activeSelf && !door.realbomb.activeSelf && door.audio.lastPlayed == door.expl);
+		Assert.True(door.animation.isPlaying && !door.collider.enabled);
 	}
 
 	[Fact]
-	public void LadderAndCellarLeadOut ()
+	public void LadderAndCellarLeadOut()
 	{
 		CollectWheels ladder = null, cellar = null;
-		Scene.New ();
-		Scene.Build (() => {
-			Inventory ();
-			ladder = Scene.Thing<CollectWheels> ("ladder", "lestnitsya", 0);
-			cellar = Scene.Thing<CollectWheels> ("cellar", "vxodvpodval", 1);
+		Build(() => {
+			Inventory();
+			ladder = Thing<CollectWheels>("ladder", "lestnitsya", 0);
+			cellar = Thing<CollectWheels>("cellar", "vxodvpodval", 1);
 		});
-		Scene.Click (ladder.gameObject);
-		Assert.Equal ("Gotta finish it", Scene.Message);
+		Click(ladder);
+		Assert.Equal("Gotta finish it", Message);
 		Host.LoadScene = loads.Add;
-		Scene.Click (cellar.gameObject);
-		Assert.Equal (3, Scene.Pref ("loadlevel"));
-		Host.Run (1.2f);
-		Assert.Equal (new[] { "Loading" }, loads);
-		Scene.Build (() => ladder = Scene.Thing<CollectWheels> ("ladder", "lestnitsya", 0));
-		Inventory ().scorefin = 4;
-		Scene.Click (ladder.gameObject);
-		Assert.True (Scene.Pref ("lastsave") == 8 && !Scene.joystick.activeSelf);
-		Assert.Equal (ScreenEffect.FadeState.In, Scene.Fader.fadeState);
-		Host.Run (1.2f);
-		Assert.Equal (new[] { "Loading", "Loading" }, loads);
+		Click(cellar);
+		Assert.Equal(3, Pref("loadlevel"));
+		Host.Run(1.2f);
+		Assert.Equal(new[] { "Loading" }, loads);
+		Reload(() => ladder = Thing<CollectWheels>("ladder", "lestnitsya", 0));
+		Inventory().scorefin = 4;
+		Click(ladder);
+		Assert.True(Pref("lastsave") == 8 && !joystick.activeSelf);
+		Assert.Equal(ScreenEffect.FadeState.In, Fader.fadeState);
+		Host.Run(1.2f);
+		Assert.Equal(new[] { "Loading", "Loading" }, loads);
 	}
 
 	// World's checkpoint objects on the manager's SaveSystem.
-	static SaveSystem Checkpoints ()
+	static SaveSystem Checkpoints()
 	{
-		SaveSystem save = Scene.manager.AddComponent<SaveSystem> ();
-		save.podvalafter = Hidden ("podvalafter");
-		save.podvaldo = new GameObject ("podvaldo");
-		save.knopka = Scene.Thing<Animation> ("knopka", "Untagged", 9).gameObject;
-		save.zavoddoor = Scene.Thing<Animation> ("zavoddoor", "Untagged", 8).gameObject;
-		save.grandpadoor = Scene.Thing<DoorNew> ("grandpadoor", "door", 7).gameObject;
-		save.savebed = new GameObject ("bed");
-		save.savewheels = new GameObject ("wheels");
-		save.saveenter = new GameObject ("enter");
-		save.savekirp = new GameObject ("kirp");
-		save.cutcar = Scene.Thing<Animation> ("cutcar", "Untagged", 6).gameObject;
-		save.cutcamera = new GameObject ("cutcamera");
-		save.cutjoystick = Scene.joystick;
-		save.texasimg = Hidden ("texasimg");
-		save.runobj = new GameObject ("run");
+		SaveSystem save = manager.AddComponent<SaveSystem>();
+		save.podvalafter = Hidden("podvalafter");
+		save.podvaldo = new GameObject("podvaldo");
+		save.knopka = Thing<Animation>("knopka", "Untagged", 9).gameObject;
+		save.zavoddoor = Thing<Animation>("zavoddoor", "Untagged", 8).gameObject;
+		save.grandpadoor = Thing<DoorNew>("grandpadoor", "door", 7).gameObject;
+		save.savebed = new GameObject("bed");
+		save.savewheels = new GameObject("wheels");
+		save.saveenter = new GameObject("enter");
+		save.savekirp = new GameObject("kirp");
+		save.cutcar = Thing<Animation>("cutcar", "Untagged", 6).gameObject;
+		save.cutcamera = new GameObject("cutcamera");
+		save.cutjoystick = joystick;
+		save.texasimg = Hidden("texasimg");
+		save.runobj = new GameObject("run");
 		return save;
 	}
 
 	[Fact]
-	public void CheckpointsSetTheWorld ()
+	public void CheckpointsSetTheWorld()
 	{
 		int[] saves = { 1, 2, 3, 4, 6, 8 };
-		Vector3[] places = { new Vector3 (4, 1, -132.5f), new Vector3 (10.15f, 6.49f, -106.041f), new Vector3 (19, 6, -104), new Vector3 (16.3f, 1.4f, -117.5f), new Vector3 (-45.39f, 1.37f, -167.771f), new Vector3 (33.746f, 1.03f, -110.415f) };
+		Vector3[] places = { new Vector3(4, 1, -132.5f), new Vector3(10.15f, 6.49f, -106.041f), new Vector3(19, 6, -104), new Vector3(16.3f, 1.4f, -117.5f), new Vector3(-45.39f, 1.37f, -167.771f), new Vector3(33.746f, 1.03f, -110.415f) };
 		string[] shown = { "0110", "", "", "1001", "1001", "1100" };
 		SaveSystem save = null;
 		for (int i = 0; i < saves.Length; i++) {
-			Scene.New ();
-			PlayerPrefs.SetInt ("lastsave", saves [i]);
-			Scene.Build (() => save = Checkpoints ());
-			Assert.Equal (places [i], Scene.player.transform.position);
-			Assert.True (Scene.Near (Quaternion.Euler (0, i == 0 ? 0 : i == 5 ? -90 : 180, 0), Scene.player.transform.rotation));
-			if (shown [i] != "")
-				Assert.Equal (shown [i], "" + (save.savebed.activeSelf ? 1 : 0) + (save.savewheels.activeSelf ? 1 : 0) + (save.saveenter.activeSelf ? 1 : 0) + (save.savekirp.activeSelf ? 1 : 0));
-			if (saves [i] >= 4)
-				Assert.True (save.grandpadoor.GetComponent<DoorNew> ().open && !save.cutcamera.activeSelf && Scene.joystick.activeSelf);
+			Build(() => save = Checkpoints(), saves[i]);
+			Assert.Equal(places[i], player.transform.position);
+			Assert.True(Near(Quaternion.Euler(0, i == 0 ? 0 : i == 5 ? -90 : 180, 0), player.transform.rotation));
+			if (shown[i] != "")
+				Assert.Equal(shown[i], "" + (save.savebed.activeSelf ? 1 : 0) + (save.savewheels.activeSelf ? 1 : 0) + (save.saveenter.activeSelf ? 1 : 0) + (save.savekirp.activeSelf ? 1 : 0));
+			if (saves[i] >= 4)
+				Assert.True(save.grandpadoor.GetComponent<DoorNew>().open && !save.cutcamera.activeSelf && joystick.activeSelf);
 		}
-		Assert.True (save.podvalafter.activeSelf && !save.podvaldo.activeSelf && save.zavoddoor.animation.isPlaying && !save.knopka.collider.enabled);
-		Scene.New ();
-		PlayerPrefs.SetInt ("lastsave", 8);
-		Scene.Build (() => {
-			save = Checkpoints ();
+		Assert.True(save.podvalafter.activeSelf && !save.podvaldo.activeSelf && save.zavoddoor.animation.isPlaying && !save.knopka.collider.enabled);
+		Build(() => {
+			save = Checkpoints();
 			save.debug = true;
-		});
-		Assert.True (Scene.player.transform.position.z == 0 && !save.grandpadoor.GetComponent<DoorNew> ().open);
+		}, 8);
+		Assert.True(player.transform.position.z == 0 && !save.grandpadoor.GetComponent<DoorNew>().open);
 	}
 
 	[Fact]
-	public void OpeningCutscenePlaysOnce ()
+	public void OpeningCutscenePlaysOnce()
 	{
 		SaveSystem save = null;
-		Scene.New ();
-		PlayerPrefs.SetInt ("lastsave", 1);
-		PlayerPrefs.SetInt ("cutscene", 1);
-		Scene.Build (() => save = Checkpoints ());
-		Assert.Equal (0, Scene.Pref ("cutscene"));
-		Assert.True (save.cutcamera.activeSelf && save.cutcar.animation.isPlaying && !save.runobj.activeSelf && !Scene.joystick.activeSelf);
-		At (2);
-		Assert.Equal ("It looks like I'm lost", Scene.Message);
-		At (5);
-		Assert.Equal ("John will kill me", Scene.Message);
-		At (7);
-		Assert.Equal (ScreenEffect.FadeState.In, Scene.Fader.fadeState);
-		At (10);
-		Assert.True (save.texasimg.activeSelf && !Scene.Fader.enabled);
-		At (16.5f);
-		Assert.True (Scene.player.activeSelf && !save.cutcamera.activeSelf && Scene.joystick.activeSelf && save.runobj.activeSelf);
-		Assert.True (Scene.Fader.enabled && !save.texasimg.activeSelf && Scene.Fader.fadeState == ScreenEffect.FadeState.Out);
-		At (19);
-		Assert.Equal ("I hope the locals \n will tell me the way", Scene.Message);
-		Host.Clear ();
-		Scene.Build (() => save = Checkpoints ());
-		Assert.False (save.cutcamera.activeSelf);
+		Build(() => {
+			PlayerPrefs.SetInt("cutscene", 1);
+			save = Checkpoints();
+		}, 1);
+		Assert.Equal(0, Pref("cutscene"));
+		Assert.True(save.cutcamera.activeSelf && save.cutcar.animation.isPlaying && !save.runobj.activeSelf && !joystick.activeSelf);
+		At(2);
+		Assert.Equal("It looks like I'm lost", Message);
+		At(5);
+		Assert.Equal("John will kill me", Message);
+		At(7);
+		Assert.Equal(ScreenEffect.FadeState.In, Fader.fadeState);
+		At(10);
+		Assert.True(save.texasimg.activeSelf && !Fader.enabled);
+		At(16.5f);
+		Assert.True(player.activeSelf && !save.cutcamera.activeSelf && joystick.activeSelf && save.runobj.activeSelf);
+		Assert.True(Fader.enabled && !save.texasimg.activeSelf && Fader.fadeState == ScreenEffect.FadeState.Out);
+		At(19);
+		Assert.Equal("I hope the locals \n will tell me the way", Message);
+		Reload(() => save = Checkpoints());
+		Assert.False(save.cutcamera.activeSelf);
 	}
 }

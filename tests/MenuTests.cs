@@ -1,160 +1,160 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class MenuTests
 {
-	void Menu ()
+	static MainMenu Menu()
 	{
-		Host.LoadScene = Scene.Levels;
-		Scene.Load ("MainMenu");
-		Host.Frame ();
+		Host.LoadScene = Levels;
+		Load("MainMenu");
+		Host.Frame();
+		return Program.menu;
 	}
 
 	[Fact]
-	public void NewGameAsksThenErasesTheSaveAndStartsInWorld ()
+	public void NewGameAsksThenErasesTheSaveAndStartsInWorld()
 	{
-		Scene.New ();
-		PlayerPrefs.SetInt ("trop_hammer", 1);
-		PlayerPrefs.SetInt ("lastsave", 6);
-		Menu ();
-		Scene.menu.NewGame ();
-		Assert.True (Scene.menu.panel.activeSelf);
-		Assert.False (Scene.menu.main.activeSelf);
-		Scene.menu.NoPanel ();
-		Assert.False (Scene.menu.panel.activeSelf);
-		Assert.True (Scene.menu.main.activeSelf);
-		Scene.menu.NewGame ();
-		Scene.menu.YesPanel ();
-		Assert.Equal (0, Scene.Pref ("trop_hammer"));
-		Assert.Equal (1, Scene.Pref ("lastsave"));
-		Assert.Equal (1, Scene.Pref ("cutscene"));
-		Assert.Equal (2, QualitySettings.GetQualityLevel ());
-		Host.Frame ();
-		Assert.Equal ("Loading", Application.loadedLevelName);
-		Host.Frame ();
-		Assert.Equal ("World", Application.loadedLevelName);
+		New();
+		PlayerPrefs.SetInt("trop_hammer", 1);
+		PlayerPrefs.SetInt("lastsave", 6);
+		MainMenu menu = Menu();
+		menu.NewGame();
+		Assert.True(menu.panel.activeSelf);
+		Assert.False(menu.main.activeSelf);
+		menu.NoPanel();
+		Assert.False(menu.panel.activeSelf);
+		Assert.True(menu.main.activeSelf);
+		menu.NewGame();
+		menu.YesPanel();
+		Assert.Equal(0, Pref("trop_hammer"));
+		Assert.Equal(1, Pref("lastsave"));
+		Assert.Equal(1, Pref("cutscene"));
+		Assert.Equal(2, QualitySettings.GetQualityLevel());
+		Host.Frame();
+		Assert.Equal("Loading", Level);
+		Host.Frame();
+		Assert.Equal("World", Level);
 	}
 
 	[Fact]
-	public void ContinueNeedsASaveAndGoesToItsLevel ()
+	public void ContinueNeedsASaveAndGoesToItsLevel()
 	{
-		Scene.New ();
-		Menu ();
-		Assert.False (Scene.menu.contobj.interactable);
-		Scene.menu.Continue ();
-		Host.Frame ();
-		Assert.Equal ("MainMenu", Application.loadedLevelName);
-		PlayerPrefs.SetInt ("lastsave", 5);
-		Menu ();
-		Assert.True (Scene.menu.contobj.interactable);
-		Scene.menu.Continue ();
-		Host.Frame ();
-		Host.Frame ();
-		Assert.Equal ("Zavod", Application.loadedLevelName);
+		New();
+		MainMenu menu = Menu();
+		Assert.False(menu.contobj.interactable);
+		menu.Continue();
+		Host.Frame();
+		Assert.Equal("MainMenu", Level);
+		PlayerPrefs.SetInt("lastsave", 5);
+		menu = Menu();
+		Assert.True(menu.contobj.interactable);
+		menu.Continue();
+		Host.Frame();
+		Host.Frame();
+		Assert.Equal("Zavod", Level);
 	}
 
 	[Fact]
-	public void GameLoadingRoutesEachSavePoint ()
+	public void GameLoadingRoutesEachSavePoint()
 	{
 		string[] levels = { "World", "LeatherHouse", "LeatherHouse", "World", "Zavod", "World", "Mine", "World" };
-		Scene.New ();
-		Host.LoadScene = Scene.Levels;
+		New();
+		Host.LoadScene = Levels;
 		for (int save = 0; save <= 8; save++) {
-			PlayerPrefs.SetInt ("lastsave", save);
-			Scene.Load ("Loading");
-			Host.Frame ();
-			Assert.Equal (save == 0 ? "Loading" : levels [save - 1], Application.loadedLevelName);
+			PlayerPrefs.SetInt("lastsave", save);
+			Load("Loading");
+			Host.Frame();
+			Assert.Equal(save == 0 ? "Loading" : levels[save - 1], Level);
 		}
 	}
 
 	[Fact]
-	public void HallOfFameShowsOnlyEarnedTrophiesAndLeadsBack ()
+	public void HallOfFameShowsOnlyEarnedTrophiesAndLeadsBack()
 	{
-		Scene.New ();
-		PlayerPrefs.SetInt ("trop_hammer", 1);
-		Menu ();
-		Scene.menu.HallOfFame ();
-		Assert.Equal (1, Scene.Pref ("loadfame"));
-		Host.Frame ();
-		Assert.Equal ("Loading_Hall", Application.loadedLevelName);
-		Host.Frame ();
-		Host.Frame ();
-		Assert.Equal ("halloffame", Application.loadedLevelName);
-		Assert.True (Scene.hall.hammer.activeSelf && Scene.hall.hammer_text.activeSelf);
-		Assert.False (Scene.hall.cap.activeSelf || Scene.hall.cap_text.activeSelf);
-		Scene.hall.BackToMenu ();
-		Assert.Equal (2, Scene.Pref ("loadfame"));
-		Host.Frame ();
-		Host.Frame ();
-		Assert.Equal ("MainMenu", Application.loadedLevelName);
+		New();
+		PlayerPrefs.SetInt("trop_hammer", 1);
+		MainMenu menu = Menu();
+		menu.HallOfFame();
+		Assert.Equal(1, Pref("loadfame"));
+		Host.Frame();
+		Assert.Equal("Loading_Hall", Level);
+		Host.Frame();
+		Host.Frame();
+		Assert.Equal("halloffame", Level);
+		Assert.True(Program.hall.hammer.activeSelf && Program.hall.hammer_text.activeSelf);
+		Assert.False(Program.hall.cap.activeSelf || Program.hall.cap_text.activeSelf);
+		Program.hall.BackToMenu();
+		Assert.Equal(2, Pref("loadfame"));
+		Host.Frame();
+		Host.Frame();
+		Assert.Equal("MainMenu", Level);
 	}
 
 	[Fact]
-	public void LinksOpenTheirOwnAddresses ()
+	public void LinksOpenTheirOwnAddresses()
 	{
-		Scene.New ();
-		Menu ();
+		New();
+		MainMenu menu = Menu();
 		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter ();
-		Console.SetOut (printed);
-		Scene.menu.URLFacebook ();
-		Scene.menu.URLTwitter ();
-		Scene.menu.URLVk ();
-		Console.SetOut (console);
-		string[] urls = printed.ToString ().Split (new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
-		Assert.Equal (new[] { "https://www.facebook.com/examplestudio", "https://twitter.com/examplestudio", "http://vk.com/examplestudio" }, urls);
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		menu.URLFacebook();
+		menu.URLTwitter();
+		menu.URLVk();
+		Console.SetOut(console);
+		Assert.Equal("https://www.facebook.com/examplestudio\nhttps://twitter.com/examplestudio\nhttp://vk.com/examplestudio\n", printed.ToString());
 	}
 
 	[Fact]
-	public void GameOverReturnsToTheMenuAfterTwoSeconds ()
+	public void GameOverReturnsToTheMenuAfterTwoSeconds()
 	{
-		Scene.New ();
-		Host.LoadScene = Scene.Levels;
-		Scene.Load ("GameOver");
-		Host.Run (1.9f);
-		Assert.Equal ("GameOver", Application.loadedLevelName);
-		Host.Run (0.2f);
-		Assert.Equal ("MainMenu", Application.loadedLevelName);
+		New();
+		Host.LoadScene = Levels;
+		Load("GameOver");
+		Host.Run(1.9f);
+		Assert.Equal("GameOver", Level);
+		Host.Run(0.2f);
+		Assert.Equal("MainMenu", Level);
 	}
 
 	[Fact]
-	public void ScreenEffectFadesInAndOutAndStandsStillWhenDisabled ()
+	public void ScreenEffectFadesInAndOutAndStandsStillWhenDisabled()
 	{
-		Scene.New ();
-		Scene.Manager ();
-		ScreenEffect fader = Scene.Fader;
+		New();
+		Manager();
+		ScreenEffect fader = Fader;
 		fader.fadeState = ScreenEffect.FadeState.In;
-		Host.Run (0.5f);
-		Assert.Equal (ScreenEffect.FadeState.In, fader.fadeState);
-		Host.Run (0.6f);
-		Assert.Equal (ScreenEffect.FadeState.InEnd, fader.fadeState);
+		Host.Run(0.5f);
+		Assert.Equal(ScreenEffect.FadeState.In, fader.fadeState);
+		Host.Run(0.6f);
+		Assert.Equal(ScreenEffect.FadeState.InEnd, fader.fadeState);
 		fader.fadeState = ScreenEffect.FadeState.In;
-		Host.Frame ();
-		Assert.Equal (ScreenEffect.FadeState.InEnd, fader.fadeState);
+		Host.Frame();
+		Assert.Equal(ScreenEffect.FadeState.InEnd, fader.fadeState);
 		fader.fadeState = ScreenEffect.FadeState.Out;
 		fader.enabled = false;
-		Host.Run (2);
-		Assert.Equal (ScreenEffect.FadeState.Out, fader.fadeState);
+		Host.Run(2);
+		Assert.Equal(ScreenEffect.FadeState.Out, fader.fadeState);
 		fader.enabled = true;
-		Host.Run (1.1f);
-		Assert.Equal (ScreenEffect.FadeState.OutEnd, fader.fadeState);
+		Host.Run(1.1f);
+		Assert.Equal(ScreenEffect.FadeState.OutEnd, fader.fadeState);
 	}
 
 	[Fact]
-	public void ShowMsgEmptiesAMessageAfterItsShowtime ()
+	public void ShowMsgEmptiesAMessageAfterItsShowtime()
 	{
-		Scene.New ();
-		Scene.Manager ();
-		Host.Frame ();
+		New();
+		Manager();
+		Host.Frame();
 		ShowMsg.textmsg.text = "hello";
 		ShowMsg.timer = 0;
 		ShowMsg.showtime = 2;
-		Host.Run (1.9f);
-		Assert.Equal ("hello", Scene.Message);
-		Host.Run (0.2f);
-		Assert.Equal ("", Scene.Message);
+		Host.Run(1.9f);
+		Assert.Equal("hello", Message);
+		Host.Run(0.2f);
+		Assert.Equal("", Message);
 	}
 }
