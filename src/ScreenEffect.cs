@@ -8,7 +8,7 @@ public class ScreenEffect : MonoBehaviour {
 	public enum FadeState { In, InEnd, Out, OutEnd }
 
 	public FadeState fadeState = FadeState.OutEnd;
-	public Texture fadeTexture;// a blank placeholder until the art is in
+	public Texture fadeTexture;// any blank texture: GUI.color tints it black
 	public float fadeSpeed = 1f;
 	float alpha;
 
