@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 using static Scene;
@@ -81,20 +82,21 @@ public class SafeTests
 	public void SafeRules()
 	{
 		CodeSafe red = null, factory = null;
-		Build(() => {
-			PlayerPrefs.SetInt("keyboxstation", 1);
+		Action safes = () => {
 			Control();
 			red = Safe<CodeSafe>("KeyBoxRed");
 			factory = Safe<CodeSafe>("KeyBoxNew", 5);
-		});
-		Host.Run(1.1f);
-		Assert.True(red.animation.isPlaying);
-		Assert.False(factory.animation.isPlaying);
+		};
+		Build(safes);
 		Click(factory);
 		Turn(factory, 5, 3, 4);
 		Host.Run(1.1f);
-		Assert.True(factory.animation.isPlaying);
+		Assert.True(factory.animation.isPlaying && !red.animation.isPlaying);
 		Assert.Equal(1, Pref("keyboxfactory"));
+		PlayerPrefs.SetInt("keyboxstation", 1);
+		Reload(safes);
+		Host.Run(1.1f);
+		Assert.True(red.animation.isPlaying && factory.animation.isPlaying);
 	}
 
 	[Fact]

@@ -145,10 +145,9 @@ static class Scene
 	}
 
 	// Loads the level at the end of a frame, as Application.LoadLevel does.
-	public static string Load(string level)
+	public static void Load(string level)
 	{
 		Application.LoadLevel(level);
 		Host.Frame();
-		return Application.loadedLevelName;
 	}
 }
