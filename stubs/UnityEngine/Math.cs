@@ -71,11 +71,6 @@ namespace UnityEngine
 				return target;
 			return current + gap / distance * maxDistanceDelta;
 		}
-
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Quaternion
