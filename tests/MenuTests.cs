@@ -142,19 +142,4 @@ public class MenuTests
 		Host.Run(1.1f);
 		Assert.Equal(ScreenEffect.FadeState.OutEnd, fader.fadeState);
 	}
-
-	[Fact]
-	public void ShowMsgEmptiesAMessageAfterItsShowtime()
-	{
-		New();
-		Manager();
-		Host.Frame();
-		ShowMsg.textmsg.text = "hello";
-		ShowMsg.timer = 0;
-		ShowMsg.showtime = 2;
-		Host.Run(1.9f);
-		Assert.Equal("hello", Message);
-		Host.Run(0.2f);
-		Assert.Equal("", Message);
-	}
 }

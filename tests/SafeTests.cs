@@ -195,11 +195,20 @@ public class SafeTests
 	public void DynamiteBoxOpensOnce()
 	{
 		BoxWithDynamite box = null;
-		Build(() => box = Thing<BoxWithDynamite>("box", "bwd"));
+		GameObject stick = null;
+		Build(() => {
+			box = Thing<BoxWithDynamite>("box", "bwd");
+			stick = Add("dynamite", "dynamite");
+			stick.transform.position = new Vector3(0, 0.9070835f, 2.2f);
+			stick.AddComponent<Collider>();
+		});
+		Aim(stick);
+		Assert.True(player.GetComponent<NewInteractive>().ObjectLook == box.gameObject);
 		Click(box);
 		Assert.True(box.animation.isPlaying && box.tag == "blocked" && box.gameObject.layer == 2);
 		box.animation.Stop();
 		Click(box);
 		Assert.False(box.animation.isPlaying);
+		Assert.True(player.GetComponent<NewInteractive>().ObjectLook == stick);
 	}
 }

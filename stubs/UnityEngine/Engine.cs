@@ -120,7 +120,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// The nearest enabled collider of an active object, each a 1x1x1 box on its position.
+		// The nearest enabled collider of an active object not on layer 2 (Ignore Raycast), each a 1x1x1 box on its position.
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit ();
@@ -129,7 +129,7 @@ namespace UnityEngine
 				foreach (Component c in go.components) {
 					Collider collider = c as Collider;
 					float distance;
-					if ((object)collider != null && collider.enabled && go.activeInHierarchy && Box (ray, go.transform.position, out distance) && distance < nearest) {
+					if ((object)collider != null && collider.enabled && go.activeInHierarchy && go.layer != 2 && Box (ray, go.transform.position, out distance) && distance < nearest) {
 						nearest = distance;
 						hitInfo.collider = collider;
 						hitInfo.distance = distance;
