@@ -34,7 +34,6 @@ public class Interactive : MonoBehaviour
 				// The debug ray is drawn 2 units long to match the reach used below.
 				Debug.DrawRay (ray.origin, ray.direction * 2, Color.cyan);
 				RaycastHit hit;		
-				// ObjectLook is only rewritten when the ray hits something.
 				if (Physics.Raycast (ray, out hit)) {
 
 						// The else here clears ObjectLook for any other hit before the later tag
@@ -89,6 +88,8 @@ public class Interactive : MonoBehaviour
 								rukaactive = true;
 								ObjectLook = hit.collider.gameObject;
 						}
+				} else {
+						ObjectLook = null;
 				}
 		
 		

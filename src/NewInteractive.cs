@@ -78,6 +78,6 @@ public class NewInteractive : MonoBehaviour {
 			
 			
 			if (hit.collider.gameObject.tag == "paper") { if (hit.distance < 2) { rukaactive = true; ObjectLook = hit.collider.gameObject; }}
-		}
+		} else { ObjectLook = null; }
 	}
 }
