@@ -6,7 +6,6 @@ public class EH2 : MonoBehaviour {
 	Animator animator;
 	public bool attack=false;
 	public bool patrol;
-	float timer;
 	public GameObject particleobj;
     public GameObject player;
     DeathEffect def;

@@ -7,8 +7,6 @@ public class LeatherFootsteps : MonoBehaviour
 		public AudioClip[] Steps;
 		public float magn;
 		Transform myTransform;
-		Transform cameraTransform;
-		float rotation;
 
 		void Awake ()
 		{

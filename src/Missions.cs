@@ -112,7 +112,6 @@ public class Missions : MonoBehaviour
 						doorcrazy = GameObject.Find ("door_crazy");
 						crazyhouse.animation.Play ();
 						doorcrazy.tag = "blocked";
-						DoorNew dor = doorcrazy.GetComponent<DoorNew> ();
 				}
 		}
 

@@ -275,7 +275,6 @@ public class NewMessageObj : MonoBehaviour {
 			if (minekey == 1) {
 				Destroy(key2);
 			}
-			int lastsave = PlayerPrefs.GetInt("lastsave");
 			if (this.gameObject.tag == "trophies" && PlayerPrefs.GetInt("trop_" + this.gameObject.name) == 1) {
 				Destroy(this.gameObject);
 			}

@@ -21,7 +21,6 @@ public class OnTrigger : MonoBehaviour {
 			bed1.SetActive(false);
 			bed2.SetActive(true);
 			enemy.SetActive(true);
-			door1.GetComponent<Door>();
 			doorscript.enabled = false;
 			animobj.animation.Play();
 			aus.PlayOneShot(dooraway);
@@ -33,7 +32,6 @@ public class OnTrigger : MonoBehaviour {
 		// bed2 and the enemy start hidden so that only the trigger reveals them.
 		bed2.SetActive(false);
 		enemy.SetActive(false);
-		animobj.GetComponent<Animation>();
 		doorscript = door1.GetComponent<Door>();
 		aus = door1.GetComponent<AudioSource>();
 	}

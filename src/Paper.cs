@@ -40,9 +40,7 @@ public class Paper : MonoBehaviour {
 		// tag.
 		if (intscr.ObjectLook == this.gameObject && this.gameObject.tag == "paper") {
 			ImageObj.SetActive(true);
-			showimage.GetComponent<Image>();
 			showimage.sprite = paper.sprite;
-			showimagetext.GetComponent<Text>();
 			showimagetext.text = papertext.text;
 			paperobj.SetActive(false);
 			joystick.SetActive(false);

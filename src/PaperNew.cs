@@ -41,9 +41,7 @@ public class PaperNew : MonoBehaviour {
 		if (intscr.ObjectLook == this.gameObject && this.gameObject.tag == "paper") {
 			player.audio.PlayOneShot(papersound);
 			ImageObj.SetActive(true);
-			showimage.GetComponent<Image>();
 			showimage.sprite = paper.sprite;
-			showimagetext.GetComponent<Text>();
 			showimagetext.text = papertext.text;
 			paperobj.SetActive(false);
 			joystick.SetActive(false);
