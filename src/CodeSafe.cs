@@ -49,16 +49,12 @@ public class CodeSafe : MonoBehaviour {
 		// The blocked guard in OpenIE lets only the first call open the safe.
 		if(saver == 1){//если был открыт ключевой сейф на заводе
 			safenew = GameObject.Find("KeyBoxNew");
-			CodeSafe opn;
-			opn = safenew.GetComponent<CodeSafe>();
-			opn.opensave();
+			safenew.GetComponent<CodeSafe>().opensave();
 		}
 		int saver1 = PlayerPrefs.GetInt("keyboxstation");
 		if(saver1 == 1){//если был открыт ключевой сейф на станции
 			safe = GameObject.Find("KeyBoxRed");
-			CodeSafe opn1;
-			opn1 = safe.GetComponent<CodeSafe>();
-			opn1.opensave();
+			safe.GetComponent<CodeSafe>().opensave();
 		}
 	}
 	

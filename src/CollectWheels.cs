@@ -61,7 +61,6 @@ public class CollectWheels : MonoBehaviour {
     }
     void PlusScore()
     {
-        Inventory invscript = manager.GetComponent<Inventory>();
         invscript.PlusScore();
         // Destroy takes effect at the end of the frame, so OnMouseDown still finishes its
         // remaining checks.

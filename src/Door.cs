@@ -34,7 +34,7 @@ public class Door : MonoBehaviour {
         int save = PlayerPrefs.GetInt("lastsave");
         if (save > 2)
         {
-            if (!gameObject.GetComponent<Door>().savedoor)
+            if (!savedoor)
             {
                 ChangeDoorState();
             }
@@ -46,15 +46,14 @@ public class Door : MonoBehaviour {
 	{
 
         // Open door
-        Door scr = gameObject.GetComponent<Door>();
             // Having the key toggles the door, so a second click closes an open door.
-            if ((intscr.ObjectLook == gameObject) && Inventory.keys[scr.index] == true)
+            if ((intscr.ObjectLook == gameObject) && Inventory.keys[index] == true)
             {
                 ChangeDoorState();
           
             }
 			else
-			if (Inventory.keys[scr.index] == false && (intscr.ObjectLook == gameObject))
+			if (Inventory.keys[index] == false && (intscr.ObjectLook == gameObject))
 			{
 
 					aus.PlayOneShot(doorclose);

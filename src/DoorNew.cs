@@ -35,16 +35,15 @@ public class DoorNew : MonoBehaviour {
 	{
 
 		// Open door
-		DoorNew scr = gameObject.GetComponent<DoorNew>();
 			// The door acts only while the player's look target is this door. With the key, a
 			// click toggles it.
-			if ((intscr.ObjectLook == gameObject) && Inventory.keys[scr.index] == true)
+			if ((intscr.ObjectLook == gameObject) && Inventory.keys[index] == true)
 			{
 				ChangeDoorState();
 
 			}
 			else
-			if (Inventory.keys[scr.index] == false && (intscr.ObjectLook == gameObject))
+			if (Inventory.keys[index] == false && (intscr.ObjectLook == gameObject))
 			{
 
 					aus.PlayOneShot(doorclose);

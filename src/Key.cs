@@ -33,7 +33,7 @@ public class Key : MonoBehaviour
             // destroyed.
             aus.PlayOneShot(pickup);
             // index defaults to -1 and must be set to a valid slot, or this throws.
-            Inventory.keys[this.gameObject.GetComponent<Key>().index] = true;
+            Inventory.keys[index] = true;
             Debug.Log(index);
             Destroy(this.gameObject);
         }

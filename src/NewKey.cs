@@ -24,7 +24,7 @@ public class NewKey : MonoBehaviour {
 		// Counts only while the player looks at this key.
 		if(intscr.ObjectLook == gameObject){
 			aus.PlayOneShot(pickup);
-			Inventory.keys[gameObject.GetComponent<NewKey>().index] = true;
+			Inventory.keys[index] = true;
 			Debug.Log(index);
 			Destroy(this.gameObject);
 		}
