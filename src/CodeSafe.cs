@@ -44,15 +44,15 @@ public class CodeSafe : MonoBehaviour {
 		mainscript = safe.GetComponent<CodeSafe>();
 		
 		//сохранения
-		int saver = PlayerPrefs.GetInt("keyboxfactory");
+		int keyboxfactory = PlayerPrefs.GetInt("keyboxfactory");
 		// Every instance's Start repeats these checks, so opensave may be called several times.
 		// The blocked guard in OpenIE lets only the first call open the safe.
-		if(saver == 1){//если был открыт ключевой сейф на заводе
+		if(keyboxfactory == 1){//если был открыт ключевой сейф на заводе
 			safenew = GameObject.Find("KeyBoxNew");
 			safenew.GetComponent<CodeSafe>().opensave();
 		}
-		int saver1 = PlayerPrefs.GetInt("keyboxstation");
-		if(saver1 == 1){//если был открыт ключевой сейф на станции
+		int keyboxstation = PlayerPrefs.GetInt("keyboxstation");
+		if(keyboxstation == 1){//если был открыт ключевой сейф на станции
 			safe = GameObject.Find("KeyBoxRed");
 			safe.GetComponent<CodeSafe>().opensave();
 		}
@@ -211,8 +211,8 @@ public class CodeSafe : MonoBehaviour {
 		// rotas stays true after the first click. The dial keeps easing toward zrot about Z, with
 		// Y fixed at 270.
 		if(rotas == true){//вращение элемента сейфа
-			var vecj = Quaternion.Euler(0,270,zrot);
-			transform.localRotation = Quaternion.Lerp(transform.localRotation,vecj,(Time.deltaTime*3));
+			var targetRotation = Quaternion.Euler(0,270,zrot);
+			transform.localRotation = Quaternion.Lerp(transform.localRotation,targetRotation,(Time.deltaTime*3));
 		}
 	}
 }

@@ -43,8 +43,8 @@ public class CodeSafeOld : MonoBehaviour {
 	void Awake(){
 		// Runs in Awake, before any Start, and replays the open animation when lastsave exceeds 2.
 		// Dial counters are not restored.
-		int saver = PlayerPrefs.GetInt("lastsave");
-		if(saver > 2){//если был открыт сейф на станции
+		int lastsave = PlayerPrefs.GetInt("lastsave");
+		if(lastsave > 2){//если был открыт сейф на станции
 			gameObject.animation.Play();
 		}
 	}
@@ -151,8 +151,8 @@ public class CodeSafeOld : MonoBehaviour {
 				} 
 		}
 		if(rotas == true){
-			var vecj = Quaternion.Euler(0,270,zrot);
-			transform.localRotation = Quaternion.Lerp(transform.localRotation,vecj,(Time.deltaTime*3));
+			var targetRotation = Quaternion.Euler(0,270,zrot);
+			transform.localRotation = Quaternion.Lerp(transform.localRotation,targetRotation,(Time.deltaTime*3));
 		}
 	}
 }

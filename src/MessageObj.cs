@@ -79,8 +79,8 @@ public class MessageObj : MonoBehaviour
 				manager = GameObject.FindGameObjectWithTag ("manager");
 				screenFader = manager.GetComponent<ScreenEffect>();
 				// The hammer is looked up by name, so a renamed object would stay in place.
-				int trophyexit = PlayerPrefs.GetInt("trop_hammer");
-				if (trophyexit == 1) {
+				int hammertrophy = PlayerPrefs.GetInt("trop_hammer");
+				if (hammertrophy == 1) {
 						hammer = GameObject.Find ("hammer");
 						Destroy (hammer);
 				}

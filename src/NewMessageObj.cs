@@ -211,10 +211,10 @@ public class NewMessageObj : MonoBehaviour {
 				ShowMsg.timer = 0f;
 			}
 			if (this.gameObject.name == "SUV_exterior") {
-				int num = PlayerPrefs.GetInt("lastsave");
+				int lastsave = PlayerPrefs.GetInt("lastsave");
 				// Only stage 8 starts the ending, and stages 1, 4 and 6 show a message. Any other
 				// value does nothing.
-				if (num == 8) {
+				if (lastsave == 8) {
 					// check is not set here, so Update does not load Loading. EndScene loads its
 					// own level.
 					screenFader.fadeState = ScreenEffect.FadeState.In;
@@ -223,15 +223,15 @@ public class NewMessageObj : MonoBehaviour {
 					joystick.SetActive(false);
 					
 				}
-				if (num == 1) {
+				if (lastsave == 1) {
 					ShowMsg.textmsg.text = "I must figure out the way";
 					ShowMsg.timer = 0f;
 				}
-				if (num == 6) {
+				if (lastsave == 6) {
 					ShowMsg.textmsg.text = "Someone's removed \n all the wheels";
 					ShowMsg.timer = 0f;
 				}
-				if (num == 4) {
+				if (lastsave == 4) {
 					ShowMsg.textmsg.text = "Someone's removed \n all the wheels";
 					ShowMsg.timer = 0f;
 				}

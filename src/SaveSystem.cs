@@ -96,11 +96,11 @@ public class SaveSystem : MonoBehaviour
 	
 	
 	void CutScene(){
-		int num = PlayerPrefs.GetInt("lastsave");
-		int num3 = PlayerPrefs.GetInt("cutscene");
+		int lastsave = PlayerPrefs.GetInt("lastsave");
+		int cutscene = PlayerPrefs.GetInt("cutscene");
 		// Plays only at checkpoint 1 with the flag set; clearing it first keeps the cutscene from
 		// replaying on reload.
-		if(num == 1 && num3 == 1){
+		if(lastsave == 1 && cutscene == 1){
 			PlayerPrefs.SetInt("cutscene", 0);
 			cutcamera.SetActive(true);
 			runobj.SetActive(false);
@@ -130,14 +130,14 @@ public class SaveSystem : MonoBehaviour
 	{
 		// A missing key reads as 0, and checkpoints without a branch below (0, 5, 7) leave the
 		// scene as authored.
-		int num = PlayerPrefs.GetInt("lastsave");
+		int lastsave = PlayerPrefs.GetInt("lastsave");
 		player = GameObject.FindGameObjectWithTag("Player");
 		// With debug on, the scene keeps its editor layout whatever was saved.
 		if (!debug)
 		{
 		
 			#region part one lvl
-			if (num == 1)
+			if (lastsave == 1)
 			{
 				cutjoystick.SetActive(true);
 				// Later checkpoints put the car in this same spot.
@@ -150,17 +150,17 @@ public class SaveSystem : MonoBehaviour
 				saveenter.SetActive(true);
 				savekirp.SetActive(false);
 			}
-			if (num == 2)
+			if (lastsave == 2)
 			{
 				player.transform.position = new Vector3(10.15F,6.49F,-106.041F);
 				player.transform.rotation = Quaternion.Euler(0,180,0);
 			}
-			if (num == 3)
+			if (lastsave == 3)
 			{
 				player.transform.position = new Vector3(19.0F,6.0F,-104.0F);
 				player.transform.rotation = Quaternion.Euler(0,180,0);
 			}
-			if (num == 4)
+			if (lastsave == 4)
 			{
 				player.transform.position = new Vector3(16.3F,1.4F,-117.5F);
 				player.transform.rotation = Quaternion.Euler(0,180,0);
@@ -176,7 +176,7 @@ public class SaveSystem : MonoBehaviour
 				
 				
 			}
-			if (num == 6)
+			if (lastsave == 6)
 			{
 				player.transform.position = new Vector3(-45.39F,1.37F,-167.771F);
 				player.transform.rotation = Quaternion.Euler(0,180,0);
@@ -191,7 +191,7 @@ public class SaveSystem : MonoBehaviour
 				cutcar.transform.position = new Vector3(6.07F,-0.48F,-132.26F);
 				
 			}
-			if (num == 8)
+			if (lastsave == 8)
 			{
 				player.transform.position = new Vector3(33.746F,1.03F,-110.415F);
 				player.transform.rotation = Quaternion.Euler(0,-90,0);
