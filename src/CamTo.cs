@@ -18,7 +18,7 @@ public class CamTo : MonoBehaviour {
 		// Only the object named dirka zooms, and only while it is looked at. The collider is
 		// disabled so it cannot be clicked again during the zoom.
 		if(this.gameObject.name == "dirka")
-		if(intscr.ObjectLook == this.gameObject || intscr.ObjectLook == this.gameObject){
+		if(intscr.ObjectLook == this.gameObject){
 			this.gameObject.tag = "blocked";
 			tocamera = true;
 			joystick.SetActive(false);
@@ -43,7 +43,7 @@ public class CamTo : MonoBehaviour {
 		this.gameObject.collider.enabled = true;
 		tocamera = false;
 		MainCamera.transform.localPosition = new Vector3(0.0f, 0.9070835f, 0.0f);
-		MainCamera.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+		MainCamera.transform.localRotation = Quaternion.identity;
 		fpe.enabled = true;//запуск скрипта обзора
 		joystick.SetActive(true);
 		toback = false;

@@ -60,7 +60,7 @@ public class CodeSafeOld : MonoBehaviour {
 		this.gameObject.collider.enabled = true;
 		tocamera = false;
 		MainCamera.transform.localPosition = new Vector3(0.0f, 0.9070835f, 0.0f);
-		MainCamera.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+		MainCamera.transform.localRotation = Quaternion.identity;
 		fpe.enabled = true;//запуск скрипта обзора
 		joystick.SetActive(true);
 		toback = false;

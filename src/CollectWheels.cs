@@ -69,11 +69,11 @@ public class CollectWheels : MonoBehaviour {
    public void OnMouseDown()
     {
        
-       if (gameObject.name == ("MineDoor") && intscr.ObjectLook == gameObject)
+       if (gameObject.name == "MineDoor" && intscr.ObjectLook == gameObject)
        {
            if (invscript.dynamite > 0)
            {
-               gameObject.tag = ("blocked");
+               gameObject.tag = "blocked";
                invscript.MinusDynamite();
                // Started by name, so this string must match the coroutine method's name.
                StartCoroutine("Explosive");
@@ -81,7 +81,7 @@ public class CollectWheels : MonoBehaviour {
            }
            else
            {
-               ShowMsg.textmsg.text = ("locked");
+               ShowMsg.textmsg.text = "locked";
                // A zero timer makes ShowMsg show the new text for its full time.
                ShowMsg.timer = 0;
            }
@@ -101,7 +101,7 @@ public class CollectWheels : MonoBehaviour {
                 player.audio.PlayOneShot(pickwheel);
                 PlusScore();
             }
-            if ((gameObject.tag == ("lestnitsya")) && intscr.ObjectLook == gameObject)
+            if ((gameObject.tag == "lestnitsya") && intscr.ObjectLook == gameObject)
             {
                 // The ladder needs a score of exactly 4.
                 if (invscript.scorefin == 4)
@@ -116,11 +116,11 @@ public class CollectWheels : MonoBehaviour {
                 }
                 else
                 {
-                    ShowMsg.textmsg.text = ("Gotta finish it");
+                    ShowMsg.textmsg.text = "Gotta finish it";
                     ShowMsg.timer = 0;
                 }
             }
-            if ((gameObject.tag == ("vxodvpodval")) && intscr.ObjectLook == gameObject)
+            if ((gameObject.tag == "vxodvpodval") && intscr.ObjectLook == gameObject)
             {
                 PlayerPrefs.SetInt("loadlevel", 3);
                 PlayerPrefs.Save();

@@ -8,7 +8,7 @@ public class CrazyMan : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		// Renaming the object below makes this trigger fire only once.
-		if (other.gameObject.tag == ("Player") && gameObject.name == ("crazyscream"))
+		if (other.gameObject.tag == "Player" && gameObject.name == "crazyscream")
 		{
 
 			scream = true;
@@ -19,7 +19,7 @@ public class CrazyMan : MonoBehaviour {
 				rot.transform.localRotation = Quaternion.Euler (32f, 181.04f, 181.6067f);
 				rot.audio.Play();
 				scream = false;
-				gameObject.name = ("blocked");
+				gameObject.name = "blocked";
 			}
 		}
     }

@@ -57,7 +57,7 @@ public class Door : MonoBehaviour {
 			{
 
 					aus.PlayOneShot(doorclose);
-				ShowMsg.textmsg.text = ("The door is locked");
+				ShowMsg.textmsg.text = "The door is locked";
 				ShowMsg.timer = 0;
 				// showtime 1 is set here only. CollectWheels leaves it alone.
 				ShowMsg.showtime = 1;

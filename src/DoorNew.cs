@@ -47,7 +47,7 @@ public class DoorNew : MonoBehaviour {
 			{
 
 					aus.PlayOneShot(doorclose);
-				ShowMsg.textmsg.text = ("The door is locked");
+				ShowMsg.textmsg.text = "The door is locked";
 				ShowMsg.timer = 0;
 				ShowMsg.showtime = 1;
 			}
