@@ -25,7 +25,7 @@ public class Inventory : MonoBehaviour
 		public void PlusGazoline ()
 		{
 				gazoline++;
-				gazolinetext.text = gazoline + string.Empty;
+				gazolinetext.text = gazoline.ToString();
 		}
 	
 		/// <summary>
@@ -35,19 +35,19 @@ public class Inventory : MonoBehaviour
 		{
 				gazoline--;
 				fingen++;
-				gazolinetext.text = gazoline + string.Empty;
+				gazolinetext.text = gazoline.ToString();
 		}
 	
 		public void PlusDynamite ()
 		{
 				dynamite++;
-				dynamitetext.text = dynamite + string.Empty;
+				dynamitetext.text = dynamite.ToString();
 		}
 	
 		public void MinusDynamite ()
 		{
 				dynamite--;
-				dynamitetext.text = dynamite + string.Empty;	
+				dynamitetext.text = dynamite.ToString();	
 		}
 
 		public void PlusScore ()
