@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class Run : MonoBehaviour {
 
 	public CharacterController controller;
-	private FirstPersonExample fps;
+	private FirstPersonExample fpe;
 	public float magn = 0;
 	public float energy = 100;
 	public Button button;
@@ -14,8 +14,8 @@ public class Run : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		fps = this.gameObject.GetComponent<FirstPersonExample>();
-		fps.speed = 2;
+		fpe = this.gameObject.GetComponent<FirstPersonExample>();
+		fpe.speed = 2;
 	}
 	
 	public void Runing() {
@@ -38,9 +38,9 @@ public class Run : MonoBehaviour {
 		// regains 2 per second, so at 2.5 the net change is -3 per second.
 		if (magn > 2.1) {energy -= 1 * magn * Time.deltaTime*2;}
 		if (magn < 3) {energy += 1 * Time.deltaTime*2; }
-		if (energy > 0 && runbool == true) { fps.speed = 4; }
-		if (runbool && fps.speed > 5) {fps.speed = 5;}
-		if (!runbool && fps.speed > 2) {fps.speed = 2;}
+		if (energy > 0 && runbool == true) { fpe.speed = 4; }
+		if (runbool && fpe.speed > 5) {fpe.speed = 5;}
+		if (!runbool && fpe.speed > 2) {fpe.speed = 2;}
 		// The gap between 10 and 20 keeps the run button from flickering as energy crosses one
 		// threshold.
 		if (energy < 10) {runbool = false; dixanie.SetActive(true); runobj.SetActive(false);  button.image.fillCenter = false;}
@@ -49,6 +49,6 @@ public class Run : MonoBehaviour {
 		// Energy is clamped to 0..100 after all changes, so the zero check below can be reached.
 		if (energy < 0) {energy = 0;}
 		if (energy > 100) { energy = 100;}
-		if (energy == 0) {fps.speed = 2;}
+		if (energy == 0) {fpe.speed = 2;}
 	}
 }
